@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WeaponShooting : MonoBehaviour
+{
+    public Transform firePoint;
+}
