@@ -262,7 +262,7 @@ public class CreateScrollList : MonoBehaviour
             else if ((a == 2 && b == 3) || (a == 3 && b == 2))
             {
                 GameControl.control.itemCreated[2] = true;
-                GameControl.control.itemCreated[8] = true;
+                GameControl.control.itemCreated[3] = true;
 
                 itemList.Add(new item());
                 CraftList(itemList.Count - 1, 10);
@@ -292,8 +292,8 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 4 && b == 5) || (a == 5 && b == 4))
             {
-                GameControl.control.itemCreated[3] = true;
-                GameControl.control.itemCreated[6] = true;
+                GameControl.control.itemCreated[4] = true;
+                GameControl.control.itemCreated[5] = true;
 
                 itemList.Add(new item());
                 CraftList(itemList.Count - 1, 11);
@@ -323,7 +323,7 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 6 && b == 7) || (a == 7 && b == 6))
             {
-                GameControl.control.itemCreated[4] = true;
+                GameControl.control.itemCreated[6] = true;
                 GameControl.control.itemCreated[7] = true;
 
                 itemList.Add(new item());
@@ -354,8 +354,8 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 8 && b == 9) || (a == 9 && b == 8))
             {
-                GameControl.control.itemCreated[5] = true;
-                GameControl.control.itemCreated[9] = true;
+                GameControl.control.itemCreated[8] = true;
+                GameControl.control.itemCreated[9] = false;
 
                 itemList.Add(new item());
                 CraftList(itemList.Count - 1, 13);
@@ -385,8 +385,8 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 11 && b == 10) || (a == 10 && b == 11))
             {
-                GameControl.control.itemCreated[13] = false;
                 GameControl.control.itemCreated[10] = false;
+                GameControl.control.itemCreated[11] = false;
 
                 itemList.Add(new item());
                 CraftList(itemList.Count - 1, 14);
@@ -416,8 +416,8 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 14 && b == 12) || (a == 12 && b == 14))
             {
-                GameControl.control.itemCreated[11] = false;
                 GameControl.control.itemCreated[12] = false;
+                GameControl.control.itemCreated[14] = false;
 
                 itemList.Add(new item());
                 CraftList(itemList.Count - 1, 15);
@@ -447,7 +447,7 @@ public class CreateScrollList : MonoBehaviour
             }
             else if ((a == 13 && b == 15) || (a == 15 && b == 13))
             {
-                GameControl.control.itemCreated[14] = false;
+                GameControl.control.itemCreated[13] = false;
                 GameControl.control.itemCreated[15] = false;
 
                 itemList.Add(new item());
