@@ -37,11 +37,10 @@ public class Switch_Weapon : MonoBehaviour
         for (int i = 0; i < weapons.Length; i++)
         {
             weapons[i].SetActive(i == weaponIndex);
+            right_arms[i].SetActive(i == weaponIndex);
             if (i == weaponIndex)
             {
                 weaponshooting.firePoint = bulletPoints[i].transform;
-                // Arms are only switched on here, never off.
-                right_arms[i].SetActive(i == weaponIndex);
             }
         }
     }
