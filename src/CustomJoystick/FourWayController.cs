@@ -28,14 +28,14 @@ namespace CustomJoystick {
             }
 
             var nearestDirectionVector = directionalVectors[0];
-            // Keeps the vector with the smallest dot product. For input (1,0,0) the dots are 0, 0,
-            // 1 and -1, so left is chosen.
+            // Keeps the vector with the largest dot product. For input (1,0,0) the dots are 0, 0,
+            // 1 and -1, so right is chosen.
             var nearestSqrMagnitude = Vector3.Dot(direction, nearestDirectionVector);
 
             for (var i = 1; i < directionalVectors.Length; i++)
             {
                 var signedSqrMagnitude = Vector3.Dot(direction, directionalVectors[i]);
-                if (signedSqrMagnitude < nearestSqrMagnitude)
+                if (signedSqrMagnitude > nearestSqrMagnitude)
                 {
                     nearestDirectionVector = directionalVectors[i];
                     nearestSqrMagnitude = signedSqrMagnitude;
