@@ -181,7 +181,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Copies the object with its children and components, pointing every reference inside the
-        /// copy at the copy's own parts.
+        /// copy at the copy's own parts. Readonly fields are not serialized: the copy keeps its own.
         /// </summary>
         internal static GameObject Copy(GameObject original)
         {
@@ -195,7 +195,7 @@ namespace UnityEngine
                 }
                 for (Type type = pair.Key.GetType(); type != typeof(Component); type = type.BaseType)
                 {
-                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsInitOnly))
                     {
                         field.SetValue(pair.Value, Map(field.GetValue(pair.Key), map));
                     }
