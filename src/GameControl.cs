@@ -23,8 +23,6 @@ public class GameControl : MonoBehaviour
     public bool PrincessSaved;
 
     void Awake()
-
-
     {
         // The first instance survives scene loads; any later copy, such as one in a reloaded
         // scene, destroys itself so only one state exists.

@@ -52,11 +52,11 @@ namespace UnityStandardAssets.Copy._2D
             m_Anim.SetBool("Ground", m_Grounded);
         }
 
-    /// <summary>
-    /// move is expected in -1..1 and sets x velocity only, so y keeps gravity and jumps. For
-    /// example, 0.5 × 10 = 5 units per second.
-    /// </summary>
-    public void Move(float move, bool jump)
+        /// <summary>
+        /// move is expected in -1..1 and sets x velocity only, so y keeps gravity and jumps. For
+        /// example, 0.5 × 10 = 5 units per second.
+        /// </summary>
+        public void Move(float move, bool jump)
         {
             //only control the player if grounded or airControl is turned on
             if (m_Grounded || m_AirControl)
