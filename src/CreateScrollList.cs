@@ -63,23 +63,23 @@ public class CreateScrollList : MonoBehaviour
     }
 
     /// <summary>
-    /// index is the position in itemList; index2 is the potion id, used both as the sprite index
+    /// index is the position in itemList; potionId is the potion id, used both as the sprite index
     /// and as the value compared in CraftButton.
     /// </summary>
-    void CraftList(int index,int index2)
+    void CraftList(int index, int potionId)
     {
         itemList[index].gameObject = Instantiate(craftbuttons);
 
         CraftItemScript newCraftItemScript = itemList[index].gameObject.GetComponent<CraftItemScript>();
 
-        itemList[index].face = potionSprites[index2];
-        newCraftItemScript.faceImage.sprite = potionSprites[index2];
+        itemList[index].face = potionSprites[potionId];
+        newCraftItemScript.faceImage.sprite = potionSprites[potionId];
 
         // The lambda captures index, so each button keeps reporting its own list position even as
         // more items are added later.
         newCraftItemScript.button.onClick.AddListener(() => { DoSomething(index); });
-        newCraftItemScript.itemValue = index2;
-        itemList[index].value = index2;
+        newCraftItemScript.itemValue = potionId;
+        itemList[index].value = potionId;
 
         itemList[index].gameObject.transform.SetParent(Panel);
     }
@@ -168,9 +168,9 @@ public class CreateScrollList : MonoBehaviour
             {
                 BaseSlots[0].GetComponent<Button>().enabled = false;
             }
-            else if (BaseFull[0+1] == false)
+            else if (BaseFull[1] == false)
             {
-                BaseSlots[0+1].GetComponent<Button>().enabled = false;
+                BaseSlots[1].GetComponent<Button>().enabled = false;
             }
 
             SlotsBack[0].GetComponent<Image>().sprite = buttonNormal;
