@@ -23,12 +23,12 @@ public class LevelController : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(RespawnPlayer(second));
+        StartCoroutine(SpawnZombies(second));
     }
     /// <summary>
     /// Spawns 200 enemies, one every second seconds, each at one of the first four spawn points.
     /// </summary>
-    IEnumerator RespawnPlayer(float second)
+    IEnumerator SpawnZombies(float second)
     {
         while (i < 200)
         {
