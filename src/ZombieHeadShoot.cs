@@ -9,7 +9,7 @@ using UnityEngine;
 public class ZombieHeadShoot : MonoBehaviour
 {
     SpriteRenderer sr;
-    Zombie_HealtF headShoot;
+    Zombie_HealtF health;
     Collider2D coll;
     GameObject hst;
     GameObject hblood;
@@ -21,7 +21,7 @@ public class ZombieHeadShoot : MonoBehaviour
     void Start()
     {
         sr = GetComponent<SpriteRenderer>();
-        headShoot = GetComponentInParent<Zombie_HealtF>();
+        health = GetComponentInParent<Zombie_HealtF>();
         coll = GetComponent<BoxCollider2D>();
     }
 
@@ -57,6 +57,6 @@ public class ZombieHeadShoot : MonoBehaviour
     {
         // The wait lets the effects show before the damage lands.
         yield return new WaitForSeconds(1);
-        headShoot.GiveDamage(110);
+        health.GiveDamage(110);
     }
 }
