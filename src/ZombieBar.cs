@@ -35,7 +35,7 @@ public class ZombieBar : MonoBehaviour
     {
         set
         {
-            ZombiBarTextValue.text = string.Empty + value;
+            ZombiBarTextValue.text = value.ToString();
             // Linear map to 0..1; with MaxValue 100, a value of 75 gives 0.75. MaxValue must be
             // non-zero before Value is set.
             fillAmount = Map(value, 0, MaxValue, 0, 1);
